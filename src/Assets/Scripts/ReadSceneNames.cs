@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ReadSceneNames : MonoBehaviour {
+
+	public string[] scenes;
+}
