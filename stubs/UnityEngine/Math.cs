@@ -107,7 +107,7 @@ namespace UnityEngine
 		static float Wrap(float radians)
 		{
 			float d = (float)(radians * 180 / Math.PI) % 360;
-			if (d < 0) d += 360;
+			if (d <= 0) d += 360;
 			if (d > 359.9995f) d = 0;
 			return d;
 		}

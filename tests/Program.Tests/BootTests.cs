@@ -99,7 +99,7 @@ public class BootTests : GameTest
 	[Fact]
 	public void DemoCardReturnsToNewIntroAndForgetsTheLevel()
 	{
-		new GameObject("Splash").AddComponent<splashLogic>().SetupControls();
+		Controls();
 		PlayerPrefs.SetString("globalLastLevel", "Overworld");
 		Add<demoCardLogic>("Card");
 		Tap(KeyCode.Space);

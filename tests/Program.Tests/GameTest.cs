@@ -79,6 +79,14 @@ public abstract class GameTest
 		return player;
 	}
 
+	// The key bindings that the splash scene sets up for a new game.
+	protected static void Controls()
+	{
+		GameObject go = new GameObject("Controls");
+		go.SetActive(false);
+		go.AddComponent<splashLogic>().SetupControls();
+	}
+
 	protected static faderScript Faders() { return Add<faderScript>("Faders", f => f.player = GameObject.Find("Player")); }
 
 	protected static void Frames(int n) { for (int i = 0; i < n; i++) Host.Frame(); }
