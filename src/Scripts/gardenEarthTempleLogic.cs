@@ -38,6 +38,21 @@ public class gardenEarthTempleLogic : MonoBehaviour
 	private bool fire5active = true;
 	private bool fire6active = true;
 	
+	public void Start (){
+		blockPathA = new Vector3[2];
+		blockPathA[0] = pathBlocks[1].transform.position;
+		blockPathA[1] = pathBlocks[2].transform.position;
+		blockPathB = new Vector3[2];
+		blockPathB[0] = pathBlocks[1].transform.position;
+		blockPathB[1] = pathBlocks[3].transform.position;
+		blockPathE = new Vector3[2];
+		blockPathE[0] = pathBlocks[4].transform.position;
+		blockPathE[1] = pathBlocks[5].transform.position;
+		blockPathF = new Vector3[2];
+		blockPathF[0] = pathBlocks[4].transform.position;
+		blockPathF[1] = pathBlocks[6].transform.position;
+	}
+	
 	public void Update (){
 		if(chuteState == 1){
 			spawnTimer += Time.deltaTime;

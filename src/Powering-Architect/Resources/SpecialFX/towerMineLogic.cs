@@ -29,6 +29,13 @@ public class towerMineLogic : MonoBehaviour
 	public GameObject[] miningLightning;
 	public GameObject[] sparkSet;
 	
+	public void Update()
+	{
+		beamState = 0;
+		for (int i = 0; i < beams.Length; i++)
+			if (Vector3.Distance(lowerBall.transform.position, beams[i].transform.position) < beams[i].transform.localScale.y / 2) beamState = i + 1;
+	}
+	
 	public void KillMe(GameObject jumper)
 	{
 		Destroy(jumper);

@@ -36,6 +36,11 @@ public class towerPassageLogic : MonoBehaviour
 		}
 	}
 	
+	public void KillMe(GameObject jumper)
+	{
+		Destroy(jumper);
+	}
+	
     public void OnTriggerEnter(Collider other)
     {
 	    string name = other.name;

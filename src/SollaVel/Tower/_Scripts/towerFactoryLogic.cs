@@ -84,6 +84,11 @@ public class towerFactoryLogic : MonoBehaviour
 		}
 	}
 	
+	public virtual void CubeMachineStage(GameObject cube)
+	{
+		iTween.MoveTo(cube, iTween.Hash("path", tunnelPath, "speed", 50, "easetype", iTween.EaseType.linear, "oncomplete", "KillMe", "oncompletetarget", gameObject, "oncompleteparams", cube));
+	}
+	
 	public virtual void KillMe(GameObject jumper)
 	{
 		UnityEngine.Object.Destroy(jumper);
