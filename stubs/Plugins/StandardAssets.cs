@@ -17,14 +17,13 @@ public class CharacterMotor : MonoBehaviour
 		this.velocity = velocity;
 	}
 
-	// Walks by the input while it can control; a jump leaves the ground and gravity brings it back to its start height.
+	// Walks by the input while it can control; a jump or a set velocity leaves the ground until gravity has turned it round.
 	public virtual void Update()
 	{
 		if (!canControl) return;
 		if (grounded && inputJump) SetVelocity(new Vector3(velocity.x, jumpSpeed, velocity.z));
-		transform.position += inputMoveDirection * maxSpeed * Time.deltaTime;
+		transform.position += (inputMoveDirection * maxSpeed + velocity) * Time.deltaTime;
 		if (grounded) return;
-		transform.position += velocity * Time.deltaTime;
 		velocity.y -= gravity * Time.deltaTime;
 		if (velocity.y < -jumpSpeed) { velocity = Vector3.zero; grounded = true; }
 	}
