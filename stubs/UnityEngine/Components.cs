@@ -125,7 +125,7 @@ namespace UnityEngine
 		{
 			if (name == "") return false;
 			AnimationState s = this[name];
-			if (!s.enabled && (s.speed >= 0 ? s.time >= s.length : s.time <= 0)) s.time = s.speed >= 0 ? 0 : s.length;
+			if (!s.enabled && (s.speed > 0 ? s.time >= s.length : s.speed < 0 && s.time <= 0)) s.time = s.speed > 0 ? 0 : s.length;
 			s.enabled = true;
 			return true;
 		}

@@ -10,12 +10,13 @@ public abstract class GameTest
 {
 	protected GameTest() { Host.Reset(); }
 
-	// A scene object with the parts the scripts reach for.
+	// A scene object with the parts the scripts reach for, shown and lit by nothing until a script does.
 	protected static GameObject Prop(string name, Transform parent = null)
 	{
 		GameObject go = new GameObject(name);
 		foreach (Type t in new[] { typeof(Renderer), typeof(Collider), typeof(AudioSource), typeof(ParticleEmitter), typeof(Light), typeof(Animation), typeof(GUITexture), typeof(GUIText) })
 			go.AddComponent(t);
+		go.renderer.enabled = go.particleEmitter.emit = go.light.enabled = go.guiTexture.enabled = go.guiText.enabled = false;
 		if (parent != null) go.transform.parent = parent;
 		return go;
 	}
@@ -36,8 +37,9 @@ public abstract class GameTest
 
 	protected static T Add<T>(string name, Action<T> set = null) where T : MonoBehaviour { return Add(Prop(name), set); }
 
-	static object Make(Type type, string name)
+	static object Make(Type type, string name, int index = 0)
 	{
+		if (type == typeof(Vector3)) return new Vector3(index, index, index);
 		if (type == typeof(GameObject)) return Prop(name);
 		if (typeof(Component).IsAssignableFrom(type))
 		{
@@ -57,7 +59,7 @@ public abstract class GameTest
 				if (f.FieldType.IsArray && (value == null || ((Array)value).Length == 0))
 				{
 					Array array = Array.CreateInstance(f.FieldType.GetElementType(), 20);
-					for (int i = 0; i < 20; i++) array.SetValue(Make(f.FieldType.GetElementType(), f.Name + "[" + i + "]"), i);
+					for (int i = 0; i < 20; i++) array.SetValue(Make(f.FieldType.GetElementType(), f.Name + "[" + i + "]", i), i);
 					if (array.Length > 0 && array.GetValue(0) != null) f.SetValue(script, array);
 				}
 				else if (value == null && f.FieldType == typeof(string)) f.SetValue(script, "");
@@ -88,6 +90,29 @@ public abstract class GameTest
 	}
 
 	protected static faderScript Faders() { return Add<faderScript>("Faders", f => f.player = GameObject.Find("Player")); }
+
+	// A room: faders, the player holding the room's script, and the props the script looks up by name.
+	protected static T Room<T>(string level, Action<T> set, params string[] props) where T : MonoBehaviour
+	{
+		if (level != null)
+		{
+			Application.LoadLevel(level);
+			Host.Frame();
+		}
+		Props(props);
+		GameObject player = Player();
+		Faders();
+		T logic = Add(player, set);
+		Host.Frame();
+		return logic;
+	}
+
+	// Walks into an exit trigger and returns the level the faders are taking the player to.
+	protected static string ExitTo(GameObject player, string trigger)
+	{
+		Enter(player, trigger);
+		return GameObject.Find("Faders").GetComponent<faderScript>().destLevel;
+	}
 
 	protected static void Frames(int n) { for (int i = 0; i < n; i++) Host.Frame(); }
 
