@@ -73,6 +73,7 @@ public abstract class GameTest
 		GameObject player = Prop("Player");
 		player.tag = "Player";
 		Add<FPSInputController>(player);
+		player.AddComponent<FPSWalker>();
 		Add<MouseLook>(player, m => m.axes = MouseLook.RotationAxes.MouseX);
 		GameObject camera = Prop("Main Camera", player.transform);
 		camera.tag = "MainCamera";
