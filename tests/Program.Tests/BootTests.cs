@@ -6,7 +6,7 @@ public class BootTests : GameTest
 	[Fact]
 	public void PreSplashCardFadesUpThenDownAndLoadsNewIntroAfter20Seconds()
 	{
-		GUITexture card = Add<presplashLogic>("Card").guiTexture;
+		GUITexture card = Add<presplashLogic>(new GameObject("Card").AddComponent<GUITexture>().gameObject).guiTexture;
 		Host.Run(10);
 		Assert.Equal(0.3f, card.color.a, 2);
 		Host.Run(4);

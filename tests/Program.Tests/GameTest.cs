@@ -14,9 +14,9 @@ public abstract class GameTest
 	protected static GameObject Prop(string name, Transform parent = null)
 	{
 		GameObject go = new GameObject(name);
-		foreach (Type t in new[] { typeof(Renderer), typeof(Collider), typeof(AudioSource), typeof(ParticleEmitter), typeof(Light), typeof(Animation), typeof(GUITexture), typeof(GUIText) })
+		foreach (Type t in new[] { typeof(Renderer), typeof(Collider), typeof(AudioSource), typeof(ParticleEmitter), typeof(Light), typeof(Animation) })
 			go.AddComponent(t);
-		go.renderer.enabled = go.particleEmitter.emit = go.light.enabled = go.guiTexture.enabled = go.guiText.enabled = false;
+		go.renderer.enabled = go.particleEmitter.emit = go.light.enabled = false;
 		if (parent != null) go.transform.parent = parent;
 		return go;
 	}

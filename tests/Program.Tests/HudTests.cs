@@ -15,7 +15,7 @@ public class HudTests : GameTest
 		PlayerPrefs.SetInt("globalGardenMap1", 1);
 		Load("GardenEarthTemple");
 		gardenMaps garden = Add<gardenMaps>("Maps");
-		foreach (GameObject piece in garden.gardenMapPieces) piece.guiTexture.enabled = false;
+		foreach (GameObject piece in garden.gardenMapPieces) piece.AddComponent<GUITexture>().enabled = false;
 		garden.SendMessage("ProcessMap");
 		Assert.Equal(1, PlayerPrefs.GetInt("globalGardenMap5"));
 		Assert.True(garden.gardenMapPieces[0].guiTexture.enabled);
@@ -29,6 +29,7 @@ public class HudTests : GameTest
 
 		Load("TowerThrone");
 		towerMaps tower = Add<towerMaps>("Maps");
+		foreach (GameObject piece in tower.towerMapPieces) piece.AddComponent<GUITexture>();
 		tower.ProcessMap();
 		Assert.Equal(1, PlayerPrefs.GetInt("globalTowerMap2"));
 		Assert.True(tower.towerMapPieces[1].guiTexture.enabled);
@@ -36,6 +37,7 @@ public class HudTests : GameTest
 
 		Load("TowerStaircase");
 		towerUpperMaps upper = Add<towerUpperMaps>("Maps");
+		foreach (GameObject piece in upper.towerMapPieces) piece.AddComponent<GUITexture>();
 		upper.ProcessMap();
 		Assert.Equal(1, PlayerPrefs.GetInt("globalTowerUpperMap1"));
 		Assert.True(upper.towerMapPieces[0].guiTexture.enabled);

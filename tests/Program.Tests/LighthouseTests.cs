@@ -32,7 +32,7 @@ public class LighthouseTests : GameTest
 	{
 		PlayerPrefs.SetInt("globalBeamLocked", 0);
 		PlayerPrefs.SetInt("globalTeleporter", 1);
-		overworldLogic world = Room<overworldLogic>("Overworld", null, "TowerWall", "particleTeleporter");
+		overworldLogic world = Room<overworldLogic>("Overworld", w => w.helpCard.AddComponent<GUITexture>(), "TowerWall", "particleTeleporter");
 		overworldLogo logo = Add<overworldLogo>("LogoPoint");
 		logo.transform.position = new Vector3(0, 0, 10);
 		Assert.True(world.helpCard.guiTexture.enabled);
