@@ -260,7 +260,7 @@ public class iTween : MonoBehaviour
 		if (t < 1) return;
 		if (args.ContainsKey("looptype") && (LoopType)args["looptype"] == LoopType.loop)
 		{
-			elapsed = 0;
+			elapsed -= duration;
 			applied = Vector3.zero;
 			return;
 		}
