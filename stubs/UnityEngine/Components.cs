@@ -28,7 +28,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public Rigidbody attachedRigidbody
 		{
 			get
@@ -45,8 +44,8 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1, drag;
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+		public float drag;
+		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
 
@@ -72,7 +71,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1, time;
+		public float volume = 1, time;
 		public bool loop, isPlaying;
 		public void Play() { isPlaying = true; time = 0; }
 		public void Stop() { isPlaying = false; time = 0; }
@@ -80,7 +79,7 @@ namespace UnityEngine
 		internal void Step(float dt)
 		{
 			if (!isPlaying) return;
-			time += dt * pitch;
+			time += dt;
 			float length = clip != null ? clip.length : 0;
 			if (time < length) return;
 			if (loop && length > 0) time %= length;
@@ -90,21 +89,17 @@ namespace UnityEngine
 
 	public class AudioListener : Behaviour { public static float volume = 1; }
 
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
-
 	public class AnimationState
 	{
 		public string name;
 		public float time, speed = 1, length = 1;
 		public bool enabled;
-		public WrapMode wrapMode;
 	}
 
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public string clip = "";
-		public bool playAutomatically = true;
 
 		public AnimationState this[string name]
 		{
@@ -138,7 +133,6 @@ namespace UnityEngine
 			{
 				if (!s.enabled) continue;
 				s.time += s.speed * dt;
-				if (s.wrapMode == WrapMode.Loop) { if (s.time >= s.length) s.time %= s.length; continue; }
 				if (s.time >= s.length && s.speed > 0) { s.time = s.length; s.enabled = false; }
 				else if (s.time <= 0 && s.speed < 0) { s.time = 0; s.enabled = false; }
 			}
@@ -153,8 +147,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
-
 		public static Camera main
 		{
 			get
@@ -172,7 +164,7 @@ namespace UnityEngine
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-			float h = (float)Math.Tan(fieldOfView * Math.PI / 360) * local.z;
+			float h = (float)Math.Tan(Math.PI / 6) * local.z; // a 60 degree field of view
 			float w = h * Screen.width / Screen.height;
 			return new Vector3(0.5f + local.x / (2 * w), 0.5f + local.y / (2 * h), local.z);
 		}

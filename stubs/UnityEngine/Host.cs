@@ -32,6 +32,7 @@ namespace UnityEngine
 		static Dictionary<string, Type> types = new Dictionary<string, Type>();
 		internal static double clock;
 		internal static string pendingLevel;
+		static string resetPrefs;
 		internal static AsyncOperation pendingLoad;
 
 		/// <summary>The game's scene names in build order, for LoadLevel(index).</summary>
@@ -50,7 +51,9 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			Clear();
-			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "Program.prefs." + Guid.NewGuid().ToString("N")));
+			if (resetPrefs != null) File.Delete(resetPrefs);
+			resetPrefs = Path.Combine(Path.GetTempPath(), "Program.prefs." + Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", resetPrefs);
 		}
 
 		static void Clear()
@@ -431,7 +434,7 @@ namespace UnityEngine
 			{
 				Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 				foreach (KeyValuePair<string, AnimationState> s in (Dictionary<string, AnimationState>)value)
-					states[s.Key] = new AnimationState { name = s.Value.name, time = s.Value.time, speed = s.Value.speed, length = s.Value.length, enabled = s.Value.enabled, wrapMode = s.Value.wrapMode };
+					states[s.Key] = new AnimationState { name = s.Value.name, time = s.Value.time, speed = s.Value.speed, length = s.Value.length, enabled = s.Value.enabled };
 				return states;
 			}
 			return value;

@@ -59,7 +59,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool anyKey { get { return held.Count > 0 || buttonsHeld.Count > 0; } }
 		public static bool GetButtonDown(string name) { return buttonsDown.Contains(name); }
-		public static bool GetButton(string name) { return buttonsHeld.Contains(name); }
 		public static float GetAxisRaw(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
 		public static float GetAxis(string name) { return GetAxisRaw(name); }
 
@@ -136,12 +135,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			if (File.Exists(path)) File.Delete(path);
-		}
 	}
 
 	public static class Application

@@ -164,6 +164,18 @@ public class TowerUpperTests : GameTest
 	}
 
 	[Fact]
+	public void LuckRunTableStepsThroughItsBandsAndEndsAfterRun12()
+	{
+		towerUpperLogic room = Room<towerUpperLogic>(null, null);
+		int[][] bands = { new[] { 1, 2 }, new[] { 3, 4 }, new[] { 5, 6 }, new[] { 7, 8 }, new[] { 9, 10 }, new[] { 9, 10 }, new[] { 11, 12 }, new[] { 13, 14 }, new[] { 15, 16 }, new[] { 15, 16 }, new[] { 17, 18 }, new[] { 17, 18 }, new[] { 19, 20 } };
+		for (int run = 0; run < bands.Length; run++)
+			for (int i = 0; i < 20; i++) Assert.InRange(room.NextRun(run), bands[run][0], bands[run][1]);
+		Assert.Equal(0, room.NextRun(15));
+		towerUpperLuckLogic luck = Add<towerUpperLuckLogic>("Luck");
+		Assert.Equal(0, luck.NextRun(13));
+	}
+
+	[Fact]
 	public void UpperTowerAllInOneSolvesLuckLabourSkillAndLogic()
 	{
 		Controls();
