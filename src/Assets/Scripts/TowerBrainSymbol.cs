@@ -5,7 +5,7 @@ using System.Collections;
 public class TowerBrainSymbol : MonoBehaviour {
 	
 	public GUITexture[] pieces;
-	bool[] activePieces = new bool[4];
+	protected bool[] activePieces = new bool[4];
 	bool fading;
 	int fadeObject;
 	
