@@ -38,7 +38,7 @@ public void Start ()
     	    	
     	PlayerPrefs.SetString("globalLastLevel", Application.loadedLevelName);
 		
-		bridgeBlocks[0].active = false;
+		updateWalls();
 	
 	}
 

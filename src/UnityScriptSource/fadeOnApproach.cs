@@ -44,5 +44,9 @@ public class fadeOnApproach : MonoBehaviour
 		{
 			RuntimeServices.SetProperty(renderer, "enabled", false);
 		}
+		else
+		{
+			RuntimeServices.SetProperty(renderer, "enabled", true);
+		}
 	}
 }

@@ -76,7 +76,10 @@ public class LighthouseTests : GameTest
 	public void AnimatedBridgeRampScrubsTheBridgeAndPiecesFollowTheCamera()
 	{
 		PlayerPrefs.SetInt("DemoMode", 0);
+		PlayerPrefs.SetInt("globalBridgeSize", 3);
 		animatedBridgeLogic bridge = Room<animatedBridgeLogic>("AnimatedBridge", b => { b.lowerStartZ = 10; b.lowerEndZ = 0; });
+		Assert.False(bridge.bridgeBlocks[0].activeSelf || bridge.bridgeBlocks[1].activeSelf || bridge.bridgeBlocks[2].activeSelf);
+		Assert.True(bridge.bridgeBlocks[3].activeSelf);
 		AnimationState state = bridge.newBridge.animation["NewBridge"];
 		state.length = 4;
 		Me.transform.position = new Vector3(0, 0, 5);

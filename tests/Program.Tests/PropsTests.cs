@@ -37,6 +37,9 @@ public class PropsTests : GameTest
 		Camera.main.transform.position = new Vector3(0, 0, 2);
 		Host.Frame();
 		Assert.False(fade.renderer.enabled);
+		Camera.main.transform.position = new Vector3(0, 0, 7.5f);
+		Host.Frame();
+		Assert.True(fade.renderer.enabled);
 
 		screenController screens = Add<screenController>("Screens");
 		screens.offScreens[0].renderer.enabled = true;

@@ -86,6 +86,7 @@ public class TowerTests : GameTest
 			f.tunnelPoints[1].transform.position = new Vector3(0, 50, 20);
 		}, "sndMonolith", "sndFireBall", "sndBounce", "sndFail", "sndMachine");
 		TowerLowerSymbol symbol = Add<TowerLowerSymbol>("TowerLowerSymbol");
+		foreach (GUITexture piece in symbol.pieces) piece.enabled = false;
 		factoryOrb orb = Add<factoryOrb>(room.powerOrb, o => o.playerObject = Me);
 		Rigidbody body = room.powerOrb.AddComponent<Rigidbody>();
 		factoryFlashLogic flash = Add<factoryFlashLogic>("triggerFlash");
@@ -115,7 +116,7 @@ public class TowerTests : GameTest
 		Host.Run(0.5f);
 		Assert.False(cube);
 		Host.Run(1.2f);
-		Assert.True(symbol.pieces[3].enabled);
+		Assert.True(symbol.pieces[2].enabled && !symbol.pieces[3].enabled);
 	}
 
 	[Fact]
@@ -128,6 +129,7 @@ public class TowerTests : GameTest
 		room.beams[0].transform.localScale = room.beams[1].transform.localScale = new Vector3(4, 4, 4);
 		room.lowerBall.AddComponent<Rigidbody>();
 		TowerLowerSymbol symbol = Add<TowerLowerSymbol>("TowerLowerSymbol");
+		foreach (GUITexture piece in symbol.pieces) piece.enabled = false;
 		room.SendMessage("ShowUpperBall");
 		Host.Run(5.6f);
 		Assert.True(room.lowerBall.renderer.enabled);
@@ -150,7 +152,7 @@ public class TowerTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("globalTowerMine"));
 		Assert.True(room.staticScreen.renderer.enabled);
 		Host.Run(2);
-		Assert.True(symbol.pieces[2].enabled);
+		Assert.True(symbol.pieces[3].enabled && !symbol.pieces[2].enabled);
 	}
 
 	[Fact]

@@ -101,7 +101,7 @@ public class towerMineLogic : MonoBehaviour
 		for (int i = 0; i < miningLightning.Length; i++) miningLightning[i].particleEmitter.emit = true;
 		for (int i =0; i < sparkSet.Length; i++) sparkSet[i].particleEmitter.emit = true;
 		PlayerPrefs.SetInt("globalTowerMine", 1);
-		GameObject.Find("TowerLowerSymbol").SendMessage("revealSymbol", 2);
+		GameObject.Find("TowerLowerSymbol").SendMessage("revealSymbol", 3);
 		staticScreen.renderer.enabled = true;
 		staticScreen.audio.Play();
 		GameObject.Find("sndBeam").audio.Play();

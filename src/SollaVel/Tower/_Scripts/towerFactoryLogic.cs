@@ -123,7 +123,7 @@ public class towerFactoryLogic : MonoBehaviour
 		powerOrb.renderer.enabled = false;
 		ballReady = false;
 		if (PlayerPrefs.GetInt("globalTowerFactory", 0) == 0)
-			GameObject.Find("TowerLowerSymbol").SendMessage("revealSymbol", 3);
+			GameObject.Find("TowerLowerSymbol").SendMessage("revealSymbol", 2);
 		PlayerPrefs.SetInt("globalTowerFactory", 1);
 	}
 	
