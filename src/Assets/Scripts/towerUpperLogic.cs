@@ -68,7 +68,7 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 	public virtual void  Start()
 	{
 		{
-			this.motor = (CharacterMotor) ((UnityEngine.Component) this).GetComponent(typeof(CharacterMotor));
+			this.motor = (CharacterMotor) this.GetComponent(typeof(CharacterMotor));
 			this.treadmill1 = (towerUpperTreadmillLogic) UnityEngine.GameObject.Find("triggerTreadmill1").GetComponent(typeof(towerUpperTreadmillLogic));
 			this.treadmill2 = (towerUpperTreadmillLogic) UnityEngine.GameObject.Find("triggerTreadmill2").GetComponent(typeof(towerUpperTreadmillLogic));
 			this.treadmill3 = (towerUpperTreadmillLogic) UnityEngine.GameObject.Find("triggerTreadmill3").GetComponent(typeof(towerUpperTreadmillLogic));
@@ -101,7 +101,7 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 			{
 				for (int i = 0; i < this.skillClock.Length; i++)
 				{
-					this.skillClock[i].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+					this.skillClock[i].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 				}
 				this.skillWinner = 0 ;
 				this.skillState = 7 ;
@@ -164,9 +164,9 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 
 	public virtual void  Update()
 	{
-		this.logicVertical = ((10 + UnityEngine.Vector3.Distance(this.logicBlocks[0].transform.position, ((UnityEngine.Component) this).transform.position)) - UnityEngine.Vector3.Distance(this.logicBlocks[1].transform.position, ((UnityEngine.Component) this).transform.position)) / 20 ;
+		this.logicVertical = ((10 + UnityEngine.Vector3.Distance(this.logicBlocks[0].transform.position, this.transform.position)) - UnityEngine.Vector3.Distance(this.logicBlocks[1].transform.position, this.transform.position)) / 20 ;
 		this.logicVertical = UnityEngine.Mathf.Clamp(this.logicVertical, 0, 1) ;
-		this.logicHorizontal = ((10 + UnityEngine.Vector3.Distance(this.logicBlocks[2].transform.position, ((UnityEngine.Component) this).transform.position)) - UnityEngine.Vector3.Distance(this.logicBlocks[3].transform.position, ((UnityEngine.Component) this).transform.position)) / 20 ;
+		this.logicHorizontal = ((10 + UnityEngine.Vector3.Distance(this.logicBlocks[2].transform.position, this.transform.position)) - UnityEngine.Vector3.Distance(this.logicBlocks[3].transform.position, this.transform.position)) / 20 ;
 		this.logicHorizontal = UnityEngine.Mathf.Clamp(this.logicHorizontal, 0, 1) ;
 		if ((this.logicState >= 0) && (this.logicState < 4))
 		{
@@ -278,31 +278,31 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 			}
 			for (int i = 0; i < this.skillClock.Length; i++)
 			{
-				this.skillClock[i].renderer.material.color = new UnityEngine.Color((float) 0.7f, (float) 0.7f, (float) 0.7f, (float) 1f) ;
+				this.skillClock[i].renderer.material.color = new UnityEngine.Color(0.7f, 0.7f, 0.7f, 1f) ;
 			}
 			if ((this.skillTimer > 5))
 			{
-				this.skillClock[5].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+				this.skillClock[5].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 			}
 			if ((this.skillTimer > 4))
 			{
-				this.skillClock[4].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+				this.skillClock[4].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 			}
 			if ((this.skillTimer > 3))
 			{
-				this.skillClock[3].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+				this.skillClock[3].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 			}
 			if ((this.skillTimer > 2))
 			{
-				this.skillClock[2].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+				this.skillClock[2].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 			}
 			if ((this.skillTimer > 1))
 			{
-				this.skillClock[1].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+				this.skillClock[1].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 			}
 			if ((this.skillTimer > 0))
 			{
-				this.skillClock[0].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+				this.skillClock[0].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 			}
 		}
 		if ((this.labourState == 0))
@@ -454,7 +454,7 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 					this.currentRandomRun = this.NextRun(this.currentRandomRun);
 					foreach (UnityEngine.Transform child in this.randomRuns[this.currentRandomRun - 1].transform)
 					{
-						child.gameObject.renderer.material.color = new UnityEngine.Color((float) 1f, (float) 1f, (float) 1f, (float) 1f) ;
+						child.gameObject.renderer.material.color = new UnityEngine.Color(1f, 1f, 1f, 1f) ;
 					}
 					yield return new UnityEngine.WaitForSeconds(2);
 				}
@@ -473,7 +473,7 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 					{
 						foreach (UnityEngine.Transform child in this.randomRuns[run].transform)
 						{
-							child.gameObject.renderer.material.color = new UnityEngine.Color((float) 0.22f, (float) 0.26f, (float) 0.22f, (float) 1f) ;
+							child.gameObject.renderer.material.color = new UnityEngine.Color(0.22f, 0.26f, 0.22f, 1f) ;
 						}
 					}
 				}
@@ -581,7 +581,7 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 		this.skillTimer = 6 ;
 		for (int i = 0; i < this.skillPlates.Length; i++)
 		{
-			this.skillPlates[i].renderer.material.color = new UnityEngine.Color((float) 0.7f, (float) 0.7f, (float) 0.7f, (float) 1f) ;
+			this.skillPlates[i].renderer.material.color = new UnityEngine.Color(0.7f, 0.7f, 0.7f, 1f) ;
 		}
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.skillKillers, "Clear", new object[]{}, typeof(UnityEngine.MonoBehaviour));
 		switch (config)
@@ -591,7 +591,7 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 				this.skillWinner = 10 ;
 				for (int i = 0; i < this.skillClock.Length; i++)
 				{
-					this.skillClock[i].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+					this.skillClock[i].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 				}
 				break;
 			}
@@ -645,7 +645,7 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 			{
 				for (int i = 0; i < this.skillClock.Length; i++)
 				{
-					this.skillClock[i].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+					this.skillClock[i].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 				}
 				this.skillWinner = 0 ;
 				UnityEngine.GameObject.Find("TowerBrain").SendMessage("revealSymbol", 2) ;
@@ -656,7 +656,7 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 		}
 		if ((this.skillWinner > 0))
 		{
-			this.skillPlates[this.skillWinner - 1].renderer.material.color = new UnityEngine.Color((float) 1f, (float) 0.5f, (float) 0.5f, (float) 1f) ;
+			this.skillPlates[this.skillWinner - 1].renderer.material.color = new UnityEngine.Color(1f, 0.5f, 0.5f, 1f) ;
 		}
 		if ((System.Convert.ToInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(this.skillKillers, "length")) > 0))
 		{
@@ -664,7 +664,7 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 			while (killerEnumerator.MoveNext())
 			{
 				int i = System.Convert.ToInt32(killerEnumerator.Current);
-				this.skillPlates[i - 1].renderer.material.color = new UnityEngine.Color((float) 0f, (float) 0f, (float) 0f, (float) 1f) ;
+				this.skillPlates[i - 1].renderer.material.color = new UnityEngine.Color(0f, 0f, 0f, 1f) ;
 			}
 		}
 	}

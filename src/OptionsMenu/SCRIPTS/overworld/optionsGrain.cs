@@ -41,7 +41,7 @@ public class optionsGrain : MonoBehaviour
 			}
 			else
 			{
-				guiText.material.color = new Color((float) 1, (float) 1, (float) 1);
+				guiText.material.color = new Color(1, 1, 1);
 			}
 		}
 	}
@@ -61,11 +61,11 @@ public class optionsGrain : MonoBehaviour
 		{
 			if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(Camera.main.GetComponent("NoiseEffect"), "enabled")))
 			{
-				GUI.DrawTexture(new Rect((float)(Screen.width / 2 + 160), (float)(Screen.height / 2 - 10), (float) 16, (float) 16), tickOptions[1]);
+				GUI.DrawTexture(new Rect(Screen.width / 2 + 160, Screen.height / 2 - 10, 16, 16), tickOptions[1]);
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect((float)(Screen.width / 2 + 160), (float)(Screen.height / 2 - 10), (float) 16, (float) 16), tickOptions[0]);
+				GUI.DrawTexture(new Rect(Screen.width / 2 + 160, Screen.height / 2 - 10, 16, 16), tickOptions[0]);
 			}
 		}
 	}

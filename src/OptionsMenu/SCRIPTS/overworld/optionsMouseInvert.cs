@@ -38,7 +38,7 @@ public class optionsMouseInvert : MonoBehaviour
 			}
 			else
 			{
-				guiText.material.color = new Color((float) 1, (float) 1, (float) 1);
+				guiText.material.color = new Color(1, 1, 1);
 			}
 		}
 	}
@@ -73,11 +73,11 @@ public class optionsMouseInvert : MonoBehaviour
 		{
 			if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(Camera.main.GetComponent("MouseLook"), "inverted")))
 			{
-				GUI.DrawTexture(new Rect((float)(Screen.width / 2 + 160), (float)(Screen.height / 2 + 25), (float) 16, (float) 16), tickOptions[1]);
+				GUI.DrawTexture(new Rect(Screen.width / 2 + 160, Screen.height / 2 + 25, 16, 16), tickOptions[1]);
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect((float)(Screen.width / 2 + 160), (float)(Screen.height / 2 + 25), (float) 16, (float) 16), tickOptions[0]);
+				GUI.DrawTexture(new Rect(Screen.width / 2 + 160, Screen.height / 2 + 25, 16, 16), tickOptions[0]);
 			}
 		}
 	}

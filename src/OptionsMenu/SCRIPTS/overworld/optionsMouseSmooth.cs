@@ -50,7 +50,7 @@ public class optionsMouseSmooth : MonoBehaviour
 			}
 			else
 			{
-				guiText.material.color = new Color((float) 1, (float) 1, (float) 1);
+				guiText.material.color = new Color(1, 1, 1);
 			}
 		}
 	}

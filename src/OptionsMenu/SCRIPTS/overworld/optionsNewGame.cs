@@ -35,7 +35,7 @@ public class optionsNewGame : MonoBehaviour
 			}
 			else
 			{
-				guiText.material.color = new Color((float) 1, (float) 1, (float) 1);
+				guiText.material.color = new Color(1, 1, 1);
 			}
 		}
 	}

@@ -24,7 +24,7 @@ public class optionsOptionsBack : MonoBehaviour
 			}
 			else
 			{
-				guiText.material.color = new Color((float) 1, (float) 1, (float) 1);
+				guiText.material.color = new Color(1, 1, 1);
 			}
 		}
 	}
