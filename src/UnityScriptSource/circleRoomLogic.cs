@@ -41,36 +41,30 @@ public class circleRoomLogic : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		bool flag2 = false;
+		bool spinning = false;
 		if (levelDone == 1)
 		{
-			float num = loops[0].transform.localEulerAngles.y + Time.deltaTime * loopSpeed;
-			Vector3 localEulerAngles = loops[0].transform.localEulerAngles;
-			localEulerAngles.y = num;
-			loops[0].transform.localEulerAngles = localEulerAngles;
-			float num3 = loops[1].transform.localEulerAngles.y + Time.deltaTime * -loopSpeed;
-			Vector3 localEulerAngles2 = loops[1].transform.localEulerAngles;
-			localEulerAngles2.y = num3;
-			loops[1].transform.localEulerAngles = localEulerAngles2;
-			float num5 = loops[2].transform.localEulerAngles.y + Time.deltaTime * loopSpeed;
-			Vector3 localEulerAngles3 = loops[2].transform.localEulerAngles;
-			localEulerAngles3.y = num5;
-			loops[2].transform.localEulerAngles = localEulerAngles3;
-			float num7 = loops[3].transform.localEulerAngles.y + Time.deltaTime * -loopSpeed;
-			Vector3 localEulerAngles4 = loops[3].transform.localEulerAngles;
-			localEulerAngles4.y = num7;
-			loops[3].transform.localEulerAngles = localEulerAngles4;
-			flag2 = true;
+			Vector3 angles = loops[0].transform.localEulerAngles;
+			angles.y += Time.deltaTime * loopSpeed;
+			loops[0].transform.localEulerAngles = angles;
+			angles = loops[1].transform.localEulerAngles;
+			angles.y += Time.deltaTime * -loopSpeed;
+			loops[1].transform.localEulerAngles = angles;
+			angles = loops[2].transform.localEulerAngles;
+			angles.y += Time.deltaTime * loopSpeed;
+			loops[2].transform.localEulerAngles = angles;
+			angles = loops[3].transform.localEulerAngles;
+			angles.y += Time.deltaTime * -loopSpeed;
+			loops[3].transform.localEulerAngles = angles;
+			spinning = true;
 		}
 		if (!(spinTime[0] <= 0) && levelDone != 1)
 		{
-			float num9 = loops[0].transform.localEulerAngles.y + Time.deltaTime * loopSpeed;
-			Vector3 localEulerAngles5 = loops[0].transform.localEulerAngles;
-			localEulerAngles5.y = num9;
-			loops[0].transform.localEulerAngles = localEulerAngles5;
+			Vector3 angles = loops[0].transform.localEulerAngles;
+			angles.y += Time.deltaTime * loopSpeed;
+			loops[0].transform.localEulerAngles = angles;
 			spinTime[0] = spinTime[0] - Time.deltaTime;
-			flag2 = true;
+			spinning = true;
 			if (!(spinTime[0] > 0))
 			{
 				loops[0].renderer.material = matList[0];
@@ -83,12 +77,11 @@ public class circleRoomLogic : MonoBehaviour
 		}
 		if (!(spinTime[1] <= 0) && levelDone != 1)
 		{
-			float num11 = loops[1].transform.localEulerAngles.y + Time.deltaTime * -loopSpeed;
-			Vector3 localEulerAngles6 = loops[1].transform.localEulerAngles;
-			localEulerAngles6.y = num11;
-			loops[1].transform.localEulerAngles = localEulerAngles6;
+			Vector3 angles = loops[1].transform.localEulerAngles;
+			angles.y += Time.deltaTime * -loopSpeed;
+			loops[1].transform.localEulerAngles = angles;
 			spinTime[1] = spinTime[1] - Time.deltaTime;
-			flag2 = true;
+			spinning = true;
 			if (!(spinTime[1] > 0))
 			{
 				loops[1].renderer.material = matList[0];
@@ -101,12 +94,11 @@ public class circleRoomLogic : MonoBehaviour
 		}
 		if (!(spinTime[2] <= 0) && levelDone != 1)
 		{
-			float num13 = loops[2].transform.localEulerAngles.y + Time.deltaTime * loopSpeed;
-			Vector3 localEulerAngles7 = loops[2].transform.localEulerAngles;
-			localEulerAngles7.y = num13;
-			loops[2].transform.localEulerAngles = localEulerAngles7;
+			Vector3 angles = loops[2].transform.localEulerAngles;
+			angles.y += Time.deltaTime * loopSpeed;
+			loops[2].transform.localEulerAngles = angles;
 			spinTime[2] = spinTime[2] - Time.deltaTime;
-			flag2 = true;
+			spinning = true;
 			if (!(spinTime[2] > 0))
 			{
 				loops[2].renderer.material = matList[0];
@@ -119,12 +111,11 @@ public class circleRoomLogic : MonoBehaviour
 		}
 		if (!(spinTime[3] <= 0) && levelDone != 1)
 		{
-			float num15 = loops[3].transform.localEulerAngles.y + Time.deltaTime * -loopSpeed;
-			Vector3 localEulerAngles8 = loops[3].transform.localEulerAngles;
-			localEulerAngles8.y = num15;
-			loops[3].transform.localEulerAngles = localEulerAngles8;
+			Vector3 angles = loops[3].transform.localEulerAngles;
+			angles.y += Time.deltaTime * -loopSpeed;
+			loops[3].transform.localEulerAngles = angles;
 			spinTime[3] = spinTime[3] - Time.deltaTime;
-			flag2 = true;
+			spinning = true;
 			if (!(spinTime[3] > 0))
 			{
 				loops[3].renderer.material = matList[0];
@@ -133,12 +124,12 @@ public class circleRoomLogic : MonoBehaviour
 		}
 		if (GameObject.Find("soundRockScrape").audio.isPlaying)
 		{
-			if (!flag2 || PlayerPrefs.GetInt("globalRingActive") == 1)
+			if (!spinning || PlayerPrefs.GetInt("globalRingActive") == 1)
 			{
 				GameObject.Find("soundRockScrape").audio.Stop();
 			}
 		}
-		else if (flag2 == flag)
+		else if (spinning)
 		{
 			GameObject.Find("soundRockScrape").audio.Play();
 		}

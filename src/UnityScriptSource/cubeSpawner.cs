@@ -49,8 +49,8 @@ public class cubeSpawner : MonoBehaviour
 				newObject.transform.parent = transform;
 				newObject.SendMessage("SetLife", objectLife);
 				newObject.SendMessage("SetMovement", objectMovement);
-				float num = UnityEngine.Random.Range(objectSize - scaleRange, objectSize + scaleRange);
-				Vector3 scaleVector = new Vector3(num, num, num);
+				float size = UnityEngine.Random.Range(objectSize - scaleRange, objectSize + scaleRange);
+				Vector3 scaleVector = new Vector3(size, size, size);
 				newObject.SendMessage("SetScale", scaleVector);
 				Vector3 offsetVector = new Vector3(UnityEngine.Random.Range(-jitterRange, jitterRange), UnityEngine.Random.Range(-jitterRange, jitterRange), UnityEngine.Random.Range(-jitterRange, jitterRange));
 				newObject.SendMessage("SetOffset", offsetVector);

@@ -14,7 +14,7 @@ public class cubeWalkerLogic : MonoBehaviour
 		{
 			for (int j = 1; j < 50; j++)
 			{
-				UnityEngine.Object.Instantiate(cubePrime, new Vector3(cubePrime.transform.position.x + (float)j * 0.6f, cubePrime.transform.position.y + 0, cubePrime.transform.position.z + (float)i * 0.6f), Quaternion.identity);
+				UnityEngine.Object.Instantiate(cubePrime, new Vector3(cubePrime.transform.position.x + j * 0.6f, cubePrime.transform.position.y, cubePrime.transform.position.z + i * 0.6f), Quaternion.identity);
 			}
 		}
 		UnityEngine.Object.Destroy(cubePrime);
@@ -26,20 +26,18 @@ public class cubeWalkerLogic : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		string text = other.name;
-		if (text == "CubeTrigger")
+		string triggerName = other.name;
+		if (triggerName == "CubeTrigger")
 		{
-			float num = -5.7f;
 			Vector3 position = other.transform.position;
-			position.y = num;
+			position.y = -5.7f;
 			other.transform.position = position;
 		}
-		else if (text == "CubeTrigger(Clone)")
+		else if (triggerName == "CubeTrigger(Clone)")
 		{
-			float num5 = -5.7f;
-			Vector3 position2 = other.transform.position;
-			position2.y = num5;
-			other.transform.position = position2;
+			Vector3 position = other.transform.position;
+			position.y = -5.7f;
+			other.transform.position = position;
 		}
 	}
 }

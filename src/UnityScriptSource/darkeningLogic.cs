@@ -46,23 +46,23 @@ public class darkeningLogic : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		string text = other.name;
-		if (text == "triggerExitBlockyPath")
+		string triggerName = other.name;
+		if (triggerName == "triggerExitBlockyPath")
 		{
 			Application.LoadLevel("BlockyPath");
 		}
-		else if (text == "triggerShadow")
+		else if (triggerName == "triggerShadow")
 		{
 			if (globalRingActive == 0)
 			{
 				dying = true;
 			}
 		}
-		else if (text == "triggerGrow")
+		else if (triggerName == "triggerGrow")
 		{
 			GameObject.Find("ShadowGrow").animation.Play("Shadow2");
 		}
-		else if (text == "triggerSymbol")
+		else if (triggerName == "triggerSymbol")
 		{
 			if (globalRingActive == 0)
 			{

@@ -53,12 +53,12 @@ public class darkeningV2Logic : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		string text = other.name;
-		if (text == "triggerExitBlockyPath")
+		string triggerName = other.name;
+		if (triggerName == "triggerExitBlockyPath")
 		{
 			GameObject.Find("Faders").SendMessage("fadeoutWhite", "BlockyPath");
 		}
-		else if (text == "triggerSymbol")
+		else if (triggerName == "triggerSymbol")
 		{
 			if (ringSpinning)
 			{
@@ -77,7 +77,7 @@ public class darkeningV2Logic : MonoBehaviour
 			UnityEngine.Object.Destroy(GameObject.Find("shadow6"));
 			UnityEngine.Object.Destroy(GameObject.Find("shadow7"));
 		}
-		else if (text == "triggerShadow")
+		else if (triggerName == "triggerShadow")
 		{
 			if (ringSpinning)
 			{
@@ -90,7 +90,7 @@ public class darkeningV2Logic : MonoBehaviour
 		}
 		else
 		{
-			if (!(text == "triggerGrow"))
+			if (!(triggerName == "triggerGrow"))
 			{
 				return;
 			}

@@ -15,10 +15,10 @@ public class doorLogic : MonoBehaviour
 	public virtual void Awake()
 	{
 		GameObject.Find("Faders").SendMessage("fadeinBlack");
-		string text = PlayerPrefs.GetString("globalLastLevel");
+		string lastLevel = PlayerPrefs.GetString("globalLastLevel");
 		for (int i = 0; i < EntryPoints.Length; i++)
 		{
-			if (text == LinkedRooms[i])
+			if (lastLevel == LinkedRooms[i])
 			{
 				transform.position = EntryPoints[i].transform.position;
 				transform.rotation = EntryPoints[i].transform.rotation;

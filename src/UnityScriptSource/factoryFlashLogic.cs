@@ -10,9 +10,8 @@ public class factoryFlashLogic : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int a = 0;
 		Color color = parentPlane.renderer.material.color;
-		color.a = a;
+		color.a = 0;
 		parentPlane.renderer.material.color = color;
 	}
 

@@ -51,19 +51,19 @@ public class factoryOrb : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		string text = other.name;
-		if (text == "blockBelow")
+		string triggerName = other.name;
+		if (triggerName == "blockBelow")
 		{
 			MoveBall();
 			GameObject.Find("sndBounce").audio.Play();
 		}
 		else
 		{
-			if (text == "triggerWin")
+			if (triggerName == "triggerWin")
 			{
 				playerObject.SendMessage("Win");
 			}
-			else if (!(text == "triggerFlash"))
+			else if (!(triggerName == "triggerFlash"))
 			{
 				return;
 			}

@@ -28,7 +28,6 @@ public class fadeOnApproach : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Vector3 localEulerAngles = transform.localEulerAngles;
 	}
 
 	public virtual void Update()
@@ -36,9 +35,8 @@ public class fadeOnApproach : MonoBehaviour
 		playerDistance = Vector3.Distance(new Vector3(transform.position.x, 0, transform.position.z), new Vector3(Camera.main.transform.position.x, 0, Camera.main.transform.position.z));
 		ratio = Mathf.InverseLerp(endFade, startFade, playerDistance);
 		newAlpha = Mathf.Lerp(0, alphaCeiling, ratio);
-		float a = newAlpha;
 		Color color = renderer.material.color;
-		color.a = a;
+		color.a = newAlpha;
 		renderer.material.color = color;
 		if (!(newAlpha > 0))
 		{

@@ -29,9 +29,8 @@ public class faderScript : MonoBehaviour
 	{
 		if (whiteFadeOut)
 		{
-			float a = whiteFade.color.a + 1.5f * Time.deltaTime;
 			Color color = whiteFade.color;
-			color.a = a;
+			color.a += 1.5f * Time.deltaTime;
 			whiteFade.color = color;
 			if (!(whiteFade.color.a < 0.5f))
 			{
@@ -40,25 +39,22 @@ public class faderScript : MonoBehaviour
 		}
 		if (whiteFadeHard)
 		{
-			float a2 = whiteFade.color.a + 1.5f * Time.deltaTime;
-			Color color3 = whiteFade.color;
-			color3.a = a2;
-			whiteFade.color = color3;
+			Color color = whiteFade.color;
+			color.a += 1.5f * Time.deltaTime;
+			whiteFade.color = color;
 			if (!(whiteFade.color.a < 0.5f))
 			{
-				float a3 = 0.5f;
-				Color color5 = whiteFade.color;
-				color5.a = a3;
-				whiteFade.color = color5;
+				color = whiteFade.color;
+				color.a = 0.5f;
+				whiteFade.color = color;
 				whiteFadeHard = false;
 			}
 		}
 		if (blackFadeOut)
 		{
-			float a4 = blackFade.color.a + 1.5f * Time.deltaTime;
-			Color color7 = blackFade.color;
-			color7.a = a4;
-			blackFade.color = color7;
+			Color color = blackFade.color;
+			color.a += 1.5f * Time.deltaTime;
+			blackFade.color = color;
 			if (!(blackFade.color.a < 0.5f))
 			{
 				Application.LoadLevel(destLevel);
@@ -66,10 +62,9 @@ public class faderScript : MonoBehaviour
 		}
 		if (blackFadeIn)
 		{
-			float a5 = blackFade.color.a - 1 * Time.deltaTime;
-			Color color9 = blackFade.color;
-			color9.a = a5;
-			blackFade.color = color9;
+			Color color = blackFade.color;
+			color.a -= 1 * Time.deltaTime;
+			blackFade.color = color;
 			if (!(blackFade.color.a > 0))
 			{
 				blackFade.enabled = false;
@@ -78,10 +73,9 @@ public class faderScript : MonoBehaviour
 		}
 		if (whiteFadeIn)
 		{
-			float a6 = whiteFade.color.a - 1 * Time.deltaTime;
-			Color color11 = whiteFade.color;
-			color11.a = a6;
-			whiteFade.color = color11;
+			Color color = whiteFade.color;
+			color.a -= 1 * Time.deltaTime;
+			whiteFade.color = color;
 			if (!(whiteFade.color.a > 0))
 			{
 				whiteFade.enabled = false;
@@ -94,9 +88,8 @@ public class faderScript : MonoBehaviour
 	{
 		destLevel = newLevel;
 		whiteFade.pixelInset = new Rect(0, 0, Screen.width + 10, Screen.height + 10);
-		int a = 0;
 		Color color = whiteFade.color;
-		color.a = a;
+		color.a = 0;
 		whiteFade.color = color;
 		whiteFade.enabled = true;
 		whiteFadeOut = true;
@@ -109,9 +102,8 @@ public class faderScript : MonoBehaviour
 		RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", false);
 		destLevel = newLevel;
 		whiteFade.pixelInset = new Rect(0, 0, Screen.width + 10, Screen.height + 10);
-		int a = 0;
 		Color color = whiteFade.color;
-		color.a = a;
+		color.a = 0;
 		whiteFade.color = color;
 		whiteFade.enabled = true;
 		whiteFadeOut = true;
@@ -124,9 +116,8 @@ public class faderScript : MonoBehaviour
 		RuntimeServices.SetProperty(Camera.main.GetComponent("MouseLook"), "enabled", false);
 		destLevel = newLevel;
 		blackFade.pixelInset = new Rect(0, 0, Screen.width + 10, Screen.height + 10);
-		int a = 0;
 		Color color = blackFade.color;
-		color.a = a;
+		color.a = 0;
 		blackFade.color = color;
 		blackFade.enabled = true;
 		blackFadeOut = true;
@@ -135,9 +126,8 @@ public class faderScript : MonoBehaviour
 	public virtual void fadeinBlack()
 	{
 		blackFade.pixelInset = new Rect(0, 0, Screen.width + 10, Screen.height + 10);
-		int a = 1;
 		Color color = blackFade.color;
-		color.a = a;
+		color.a = 1;
 		blackFade.color = color;
 		blackFade.enabled = true;
 		blackFadeIn = true;
@@ -146,9 +136,8 @@ public class faderScript : MonoBehaviour
 	public virtual void fadeinWhite()
 	{
 		whiteFade.pixelInset = new Rect(0, 0, Screen.width + 10, Screen.height + 10);
-		int a = 1;
 		Color color = whiteFade.color;
-		color.a = a;
+		color.a = 1;
 		whiteFade.color = color;
 		whiteFade.enabled = true;
 		whiteFadeIn = true;
@@ -157,9 +146,8 @@ public class faderScript : MonoBehaviour
 	public virtual void fadeoutWhiteHard()
 	{
 		whiteFade.pixelInset = new Rect(0, 0, Screen.width + 10, Screen.height + 10);
-		int a = 0;
 		Color color = whiteFade.color;
-		color.a = a;
+		color.a = 0;
 		whiteFade.color = color;
 		whiteFade.enabled = true;
 		whiteFadeHard = true;
