@@ -53,12 +53,12 @@ public class NOptions : MonoBehaviour
 
 
         //-- generate resolution screen values for pop up menu based on what is reported
-        Resolution[] reso = Screen.resolutions;
+        Resolution[] resolutions = Screen.resolutions;
 
         resolutionPanel.items.Clear();
 
-        for (int x = reso.Length; x >= 1; x--)
-            resolutionPanel.items.Add(reso[x - 1].width + "x" + reso[x - 1].height);
+        for (int x = resolutions.Length; x >= 1; x--)
+            resolutionPanel.items.Add(resolutions[x - 1].width + "x" + resolutions[x - 1].height);
 
         resolutionPanel.selection = Screen.width + "x" + Screen.height;
 
@@ -379,37 +379,37 @@ public class NOptions : MonoBehaviour
 
     public virtual void FreezePlayer()
     {
-        MouseLook bodyRot;
-        bodyRot = (playerObject.GetComponent("MouseLook") as MouseLook);
-        bodyRot.enabled = false;
+        MouseLook playerLook;
+        playerLook = (playerObject.GetComponent("MouseLook") as MouseLook);
+        playerLook.enabled = false;
 
         FPSInputController playerMove;
         playerMove = (playerObject.GetComponent("FPSInputController") as FPSInputController);
         playerMove.enabled = false;
 
-        MouseLook gunRot;
-        gunRot = (cameraObject.GetComponent("MouseLook") as MouseLook);
-        gunRot.enabled = false;
+        MouseLook cameraLook;
+        cameraLook = (cameraObject.GetComponent("MouseLook") as MouseLook);
+        cameraLook.enabled = false;
 
-        CharacterMotor playerObj;
-        playerObj = (CharacterMotor)playerObject.GetComponent(typeof(CharacterMotor));
-        playerObj.inputMoveDirection = new Vector3(0, 0, 0);
+        CharacterMotor motor;
+        motor = (CharacterMotor)playerObject.GetComponent(typeof(CharacterMotor));
+        motor.inputMoveDirection = new Vector3(0, 0, 0);
 
     }
 
     public virtual void UnfreezePlayer()
     {
-        MouseLook bodyRot;
-        bodyRot = (playerObject.GetComponent("MouseLook") as MouseLook);
-        bodyRot.enabled = true;
+        MouseLook playerLook;
+        playerLook = (playerObject.GetComponent("MouseLook") as MouseLook);
+        playerLook.enabled = true;
 
         FPSInputController playerMove;
         playerMove = (playerObject.GetComponent("FPSInputController") as FPSInputController);
         playerMove.enabled = true;
 
-        MouseLook gunRot;
-        gunRot = (cameraObject.GetComponent("MouseLook") as MouseLook);
-        gunRot.enabled = true;
+        MouseLook cameraLook;
+        cameraLook = (cameraObject.GetComponent("MouseLook") as MouseLook);
+        cameraLook.enabled = true;
     }
 
 
@@ -498,9 +498,6 @@ public class NOptions : MonoBehaviour
 
     public virtual void UpdateVolume(float newVol)
     {
-        AudioListener vol;
-        vol = (Camera.main.GetComponent(typeof(AudioListener)) as AudioListener);
-
         AudioListener.volume = newVol;
         PlayerPrefs.SetFloat("optionsVolume", newVol);
     }
@@ -510,14 +507,14 @@ public class NOptions : MonoBehaviour
     {
         PlayerPrefs.SetFloat("optionsMouseSense", newSense);
 
-        MouseLook bodyRot;
-        MouseLook gunRot;
-        bodyRot = playerObject.GetComponent("MouseLook") as MouseLook;
-        gunRot = cameraObject.GetComponent("MouseLook") as MouseLook;
+        MouseLook playerLook;
+        MouseLook cameraLook;
+        playerLook = playerObject.GetComponent("MouseLook") as MouseLook;
+        cameraLook = cameraObject.GetComponent("MouseLook") as MouseLook;
 
         //-- attempt to set mouse sensitivity
-        bodyRot.sensitivityX = newSense * 20;
-        gunRot.sensitivityY = newSense * 20;
+        playerLook.sensitivityX = newSense * 20;
+        cameraLook.sensitivityY = newSense * 20;
        
     }
 
@@ -529,15 +526,15 @@ public class NOptions : MonoBehaviour
         }
         else
         {
-            Resolution[] reso = Screen.resolutions;
+            Resolution[] resolutions = Screen.resolutions;
 
-            for (int x = 0; x < reso.Length; x++)
+            for (int x = 0; x < resolutions.Length; x++)
             {
-                if (newRes == reso[x].width + "x" + reso[x].height)
+                if (newRes == resolutions[x].width + "x" + resolutions[x].height)
                 {
-                    if (Screen.width != reso[x].width || Screen.height != reso[x].height)
+                    if (Screen.width != resolutions[x].width || Screen.height != resolutions[x].height)
                     {
-                        Screen.SetResolution(reso[x].width, reso[x].height, Screen.fullScreen);
+                        Screen.SetResolution(resolutions[x].width, resolutions[x].height, Screen.fullScreen);
                         PlayerPrefs.SetString("globalResolution", newRes);
                     }
 

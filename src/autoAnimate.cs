@@ -47,10 +47,6 @@ triggerInternalTimer = triggerTimer;
 			
 				if (triggerInternalTimer <= 0)
 				{
-				float Alpha;
-				
-				Alpha = triggerTimer;
-				
 				triggerObject.SendMessage(triggerMessage);
 				
 					if (disableOnTrigger)

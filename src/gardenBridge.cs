@@ -23,7 +23,6 @@ public class gardenBridge : MonoBehaviour {
 			offset = Mathf.InverseLerp(i, i-3, piecesLerp);
 			float ypos = -dropDistance * offset;
         	Vector3 moveVector = bridgePieces[i].transform.localPosition;
-        	bridgePieces[i].transform.localPosition = moveVector;
         	moveVector.y = ypos;
         	bridgePieces[i].transform.localPosition = moveVector;
 		}

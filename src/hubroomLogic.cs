@@ -54,34 +54,34 @@ public class hubroomLogic : MonoBehaviour {
 		}
 		
 		//Warp this player to the lastloaded level
-		var lastlvl = PlayerPrefs.GetString("globalLastLevel");
+		var lastLevel = PlayerPrefs.GetString("globalLastLevel");
 		
-		if(lastlvl == "MusicRoom")
+		if(lastLevel == "MusicRoom")
 		{
 			transform.position = startingPosition[0];
 			transform.localEulerAngles = startingRotation[0];
 		}
-		else if(lastlvl == "Pit")
+		else if(lastLevel == "Pit")
 		{
 			transform.position = startingPosition[1];
 			transform.localEulerAngles = startingRotation[1];
 		}
-		else if(lastlvl == "RampedPath")
+		else if(lastLevel == "RampedPath")
 		{
 			transform.position = startingPosition[2];
 			transform.localEulerAngles = startingRotation[2];
 		}
-		else if(lastlvl == "PlatformStairs")
+		else if(lastLevel == "PlatformStairs")
 		{
 			transform.position = startingPosition[3];
 			transform.localEulerAngles = startingRotation[3];
 		}
-		else if(lastlvl == "BlockyPath")
+		else if(lastLevel == "BlockyPath")
 		{
 			transform.position = startingPosition[4];
 			transform.localEulerAngles = startingRotation[4];
 		}
-		else if(lastlvl == "AnimatedBridge")
+		else if(lastLevel == "AnimatedBridge")
 		{
 			transform.position = startingPosition[5];
 			transform.localEulerAngles = startingRotation[5];

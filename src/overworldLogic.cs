@@ -81,9 +81,8 @@ public class overworldLogic : MonoBehaviour
 		}
 		if (onRoad)
 		{
-			float newZ = transform.position.z + 50 * Time.deltaTime;
 			Vector3 position = transform.position;
-			position.z = newZ;
+			position.z += 50 * Time.deltaTime;
 			transform.position = position;
 		}
 	}

@@ -37,10 +37,9 @@ public class presplashLogic : MonoBehaviour
         
 
         currentFade = Mathf.Clamp(currentFade + fadeSpeed * Time.deltaTime, 0, 0.5f);
-        var alpha = currentFade;
         
         Color transparency = guiTexture.color;
-        transparency.a = alpha;
+        transparency.a = currentFade;
         guiTexture.color = transparency;
     }
 }

@@ -47,30 +47,29 @@ public class secretCollect : MonoBehaviour
     // Light a specific rune.
     public virtual void RuneQuestHud()
     {
-        var v = globalVariable;
-        if (v == "globalTowerSecret1")
+        if (globalVariable == "globalTowerSecret1")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 6);
-        else if (v == "globalTowerSecret2")
+        else if (globalVariable == "globalTowerSecret2")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 7);
-        else if (v == "globalTowerSecret3")
+        else if (globalVariable == "globalTowerSecret3")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 8);
-        else if (v == "globalTowerSecret4")
+        else if (globalVariable == "globalTowerSecret4")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 9);
-        else if (v == "globalTowerSecret5")
+        else if (globalVariable == "globalTowerSecret5")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 10);
-        else if (v == "globalTowerSecret6")
+        else if (globalVariable == "globalTowerSecret6")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 11);
-        else if (v == "globalGardenSecret1")
+        else if (globalVariable == "globalGardenSecret1")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 12);
-        else if (v == "globalGardenSecret2")
+        else if (globalVariable == "globalGardenSecret2")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 13);
-        else if (v == "globalGardenSecret3")
+        else if (globalVariable == "globalGardenSecret3")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 14);
-        else if (v == "globalGardenSecret4")
+        else if (globalVariable == "globalGardenSecret4")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 15);
-        else if (v == "globalGardenSecret5")
+        else if (globalVariable == "globalGardenSecret5")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 16);
-        else if (v == "globalGardenSecret6")
+        else if (globalVariable == "globalGardenSecret6")
             GameObject.Find("RuneQuest").SendMessage("ShowLights", 17);
     }//RuneQuestHud
 }//secretCollect

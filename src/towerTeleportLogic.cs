@@ -37,10 +37,10 @@ public class towerTeleportLogic : MonoBehaviour
 	
 	public void SetupSecretCode()
 	{
-		string pName = SystemInfo.deviceName;
-		pName = pName.ToUpper();
-		int nameNumb = pName[0];
-		float mapLetter = Mathf.InverseLerp(65f, 90f, nameNumb);
+		string deviceName = SystemInfo.deviceName;
+		deviceName = deviceName.ToUpper();
+		int firstLetter = deviceName[0];
+		float mapLetter = Mathf.InverseLerp(65f, 90f, firstLetter);
 		mapLetter = (mapLetter * 4);
 		int hiddenPart = Mathf.FloorToInt(mapLetter);
 		for (int i = 0; i < cluePieces.Length; i = i + 1) cluePieces[i].renderer.enabled = false;

@@ -106,9 +106,8 @@ public class SimpleConsole : MonoBehaviour {
 		}
 
 		else if(splitCommand[0] == "mute"){
-			AudioListener back = null;
-			back = Camera.main.gameObject.GetComponent(typeof(AudioListener)) as AudioListener;
-			back.enabled = !back.enabled;
+			AudioListener listener = Camera.main.gameObject.GetComponent(typeof(AudioListener)) as AudioListener;
+			listener.enabled = !listener.enabled;
 		}
 		
 		else if(splitCommand[0] == "quit"){
@@ -404,6 +403,6 @@ public class SimpleConsole : MonoBehaviour {
 	}
 	
 	public virtual string[] SplitCommand(string commandString){
-		return commandString.Split(" "[0]);
+		return commandString.Split(' ');
 	}
 }

@@ -55,8 +55,7 @@ public class invisibleMazeLogic : MonoBehaviour {
 		}
 		
 		if(hitName == "TriggerVolume") {
-			GameObject wallObject = null;
-			wallObject = other.transform.parent.gameObject;
+			GameObject wallObject = other.transform.parent.gameObject;
 			wallObject.SendMessage("raiseWall");
 		}
 		
@@ -106,8 +105,7 @@ public class invisibleMazeLogic : MonoBehaviour {
 		var hitName = other.name;
 		
 		if(hitName == "TriggerVolume") {
-			GameObject wallObject = null;
-			wallObject = other.transform.parent.gameObject;
+			GameObject wallObject = other.transform.parent.gameObject;
 			wallObject.SendMessage("lowerWall");
 		}
 	}

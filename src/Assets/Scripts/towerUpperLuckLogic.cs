@@ -36,8 +36,8 @@ public GameObject staticScreen;
 	}
 
 	public virtual IEnumerator OnTriggerEnter (Collider other){
-	string currentTag = other.name;
-		if((currentTag == "triggerRandomDrop"))	{
+	string triggerName = other.name;
+		if((triggerName == "triggerRandomDrop"))	{
 			if(randomState == 0)	{
 				buttonAttempts = buttonAttempts + 1;
 				GameObject.Find("sndStart").audio.Play();
@@ -68,8 +68,8 @@ public GameObject staticScreen;
 				randomState = 0;
 				currentRandomRun = 0;
 				foreach (GameObject run in randomRuns) {
-					foreach (Transform blocky in run.transform) {
-		 				blocky.gameObject.renderer.material.color = new Color(0,0,0,1);
+					foreach (Transform block in run.transform) {
+		 				block.gameObject.renderer.material.color = new Color(0,0,0,1);
 					}
 				}
 			}

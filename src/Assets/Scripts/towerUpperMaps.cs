@@ -70,8 +70,8 @@ public class towerUpperMaps : MonoBehaviour {
 	}
 	
 	public virtual void HideMaps()	{
-		foreach (GameObject tower in towerMapPieces) {
-			tower.guiTexture.enabled = false;
+		foreach (GameObject map in towerMapPieces) {
+			map.guiTexture.enabled = false;
 		}
 	mapMarker.guiTexture.enabled = false;
 	}

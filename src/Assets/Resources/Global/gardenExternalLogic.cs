@@ -302,9 +302,8 @@ public class gardenExternalLogic : MonoBehaviour {
 	}
 	
 	public void UpdateCreditPosition(float newVal){
-		float crtr = newVal;
 		Vector3 creditPos = creditText.transform.position;
-		creditPos.y = crtr;
+		creditPos.y = newVal;
 		creditText.transform.position = creditPos;
 	}
 	

@@ -19,10 +19,9 @@ public class gardenHexLogic : MonoBehaviour {
 		else
 		{
 			secretDoor.renderer.enabled = false;
-			float doorScale = 0.001f;
-			Vector3 doorSize = secretDoor.transform.localScale;
-			doorSize.y = doorScale;
-			secretDoor.transform.localScale = doorSize;
+			Vector3 doorScale = secretDoor.transform.localScale;
+			doorScale.y = 0.001f;
+			secretDoor.transform.localScale = doorScale;
 			secretTrigger.collider.enabled = false;
 		}
 	}

@@ -63,16 +63,16 @@ public class towerMainLiftLogic : UnityEngine.MonoBehaviour
         {
             if (transform.position.y - 1 < pressurePad.transform.position.y)
             {
-                var v = transform.position;
-                v.y = pressurePad.transform.position.y + 1;
-                transform.position = v;
+                var position = transform.position;
+                position.y = pressurePad.transform.position.y + 1;
+                transform.position = position;
             }
         }
     }
     public virtual System.Collections.IEnumerator OnTriggerEnter(UnityEngine.Collider other)
     {
-        string rdString = other.name;
-        switch (rdString)
+        string triggerName = other.name;
+        switch (triggerName)
         {
             case "triggerUpperHack":
                 liftState = 3;

@@ -14,8 +14,8 @@ public class towerMaps : UnityEngine.MonoBehaviour
     }
     public virtual void ProcessMap()
     {
-        string rdString = UnityEngine.Application.loadedLevelName;
-        switch (rdString)
+        string levelName = UnityEngine.Application.loadedLevelName;
+        switch (levelName)
         {
             case "TowerEntranceV4":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap1", 1);
@@ -71,9 +71,9 @@ public class towerMaps : UnityEngine.MonoBehaviour
     }
     public virtual void HideMaps()
     {
-        foreach (UnityEngine.GameObject mg in towerMapPieces)
+        foreach (UnityEngine.GameObject map in towerMapPieces)
         {
-            mg.guiTexture.enabled = false;
+            map.guiTexture.enabled = false;
         }
         mapMarker.guiTexture.enabled = false;
     }

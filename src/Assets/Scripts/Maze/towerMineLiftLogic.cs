@@ -21,8 +21,8 @@ public class towerMineLiftLogic : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         UnityEngine.GameObject.Find("Faders").SendMessage("fadeinBlack");
-        string rdString = UnityEngine.PlayerPrefs.GetString("globalLastLevel");
-        switch (rdString)
+        string lastLevel = UnityEngine.PlayerPrefs.GetString("globalLastLevel");
+        switch (lastLevel)
         {
             case "TowerLowerHub":
                 liftState = 1;
@@ -33,9 +33,9 @@ public class towerMineLiftLogic : UnityEngine.MonoBehaviour
                 liftState = 3;
                 doorPlates[1].renderer.enabled = true;
                 doorPlates[0].renderer.enabled = false;
-                var r = screenCube.transform.localPosition;
-                r.x = 0.18f;
-                screenCube.transform.localPosition = r;
+                var screenPosition = screenCube.transform.localPosition;
+                screenPosition.x = 0.18f;
+                screenCube.transform.localPosition = screenPosition;
                 break;
         }
         UnityEngine.PlayerPrefs.SetString("globalLastLevel", UnityEngine.Application.loadedLevelName);
@@ -45,17 +45,17 @@ public class towerMineLiftLogic : UnityEngine.MonoBehaviour
     }
     public virtual System.Collections.IEnumerator OnTriggerEnter(UnityEngine.Collider other)
     {
-        string rdString = other.name;
-        switch (rdString)
+        string triggerName = other.name;
+        switch (triggerName)
         {
             case "triggerPanel":
                 if (liftState == 1)
                 {
                     UnityEngine.GameObject.Find("sndTrigger").audio.Play();
                     liftState = 2;
-                    var v = passingWallLower.transform.position;
-                    v.y = -23.17f;
-                    passingWallLower.transform.position = v;
+                    var wallPosition = passingWallLower.transform.position;
+                    wallPosition.y = -23.17f;
+                    passingWallLower.transform.position = wallPosition;
 					iTween.MoveTo(passingWallLower, new Boo.Lang.Hash {{"y",25.88f},{"time",1},{"easetype",iTween.EaseType.linear},{"islocal",true},{"looptype",iTween.LoopType.loop}});
 					iTween.MoveTo(screenCube, new Boo.Lang.Hash {{"x",0.18f},{"time",9},{"islocal",true},{"easetype",iTween.EaseType.linear}});
                     UnityEngine.GameObject.Find("sndElevator").audio.Play();
@@ -76,9 +76,9 @@ public class towerMineLiftLogic : UnityEngine.MonoBehaviour
                 {
                     UnityEngine.GameObject.Find("sndTrigger").audio.Play();
                     liftState = 4;
-                    var r = passingWallUpper.transform.position;
-                    r.y = 25.88f;
-                    passingWallUpper.transform.position = r;
+                    var wallPosition = passingWallUpper.transform.position;
+                    wallPosition.y = 25.88f;
+                    passingWallUpper.transform.position = wallPosition;
 					iTween.MoveTo(passingWallUpper, new Boo.Lang.Hash {{"y",-23.17f},{"time",1},{"easetype",iTween.EaseType.linear},{"islocal",true},{"looptype",iTween.LoopType.loop}});
 					iTween.MoveTo(screenCube, new Boo.Lang.Hash {{"x",-0.3f},{"time",9},{"islocal",true},{"easetype",iTween.EaseType.linear}});
                     UnityEngine.GameObject.Find("sndElevator").audio.Play();
@@ -116,8 +116,8 @@ public class towerMineLiftLogic : UnityEngine.MonoBehaviour
     }
     public virtual void OnTriggerExit(UnityEngine.Collider other)
     {
-        string rdString = other.name;
-        switch (rdString)
+        string triggerName = other.name;
+        switch (triggerName)
         {
             case "triggerDoorArea":
 				iTween.MoveTo(doorBlock, new Boo.Lang.Hash {{"y",1.5f},{"time",1},{"easetype",iTween.EaseType.easeInOutSine}});
