@@ -17,55 +17,55 @@ public class gardenMaps : MonoBehaviour
         if(levelName == "GardenExternal"){
             PlayerPrefs.SetInt("globalGardenMap1",1);
             ShowMarker(-230,-210);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenControlRoom"){
             PlayerPrefs.SetInt("globalGardenMap2",1);
             ShowMarker(-230,-170);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenGatewayEarth"){
             PlayerPrefs.SetInt("globalGardenMap3",1);
             ShowMarker(-165,-175);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenBlockWall"){
             PlayerPrefs.SetInt("globalGardenMap4",1);
             ShowMarker(-120,-175);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenEarthTemple"){
             PlayerPrefs.SetInt("globalGardenMap5",1);
             ShowMarker(-70,-175);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenGatewayWater"){
             PlayerPrefs.SetInt("globalGardenMap6",1);
             ShowMarker(-290,-145);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenPagodaPath"){
             PlayerPrefs.SetInt("globalGardenMap7",1);
             ShowMarker(-330,-145);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenWaterTempleV2"){
             PlayerPrefs.SetInt("globalGardenMap8",1);
             ShowMarker(-380,-145);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenGatewayLife"){
             PlayerPrefs.SetInt("globalGardenMap9",1);
             ShowMarker(-230,-110);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenMonument"){
             PlayerPrefs.SetInt("globalGardenMap10",1);
             ShowMarker(-230,-80);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenLifeTempleV2"){
             PlayerPrefs.SetInt("globalGardenMap11",1);
             ShowMarker(-230,-50);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenTower"){
             PlayerPrefs.SetInt("globalGardenMap12",1);
             ShowMarker(-290,-200);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }else if(levelName == "GardenHexPlayfield"){
             PlayerPrefs.SetInt("globalGardenMap13",1);
             ShowMarker(-290,-175);
-            ShowLighthouseMap();
+            ShowMapPieces();
         }
     }
 
@@ -79,7 +79,7 @@ public class gardenMaps : MonoBehaviour
         mapMarker.guiTexture.pixelInset = new Rect(xVal,yVal,18,16);
     }
 
-    void  ShowLighthouseMap (){
+    void  ShowMapPieces (){
         if(PlayerPrefs.GetInt("globalGardenMap1")==1){gardenMapPieces[0].guiTexture.enabled = true;}
         if(PlayerPrefs.GetInt("globalGardenMap2")==1){gardenMapPieces[1].guiTexture.enabled = true;}
         if(PlayerPrefs.GetInt("globalGardenMap3")==1){gardenMapPieces[2].guiTexture.enabled = true;}

@@ -21,49 +21,49 @@ public class towerUpperMaps : MonoBehaviour {
 			case "TowerStaircase":
 				PlayerPrefs.SetInt("globalTowerUpperMap1",1);
 				ShowMarker(-205,-235);
-				ShowLighthouseMap();
+				ShowMapPieces();
 				break;
 				
 			case "TowerUpperHub":
 				PlayerPrefs.SetInt("globalTowerUpperMap2",1);
 				ShowMarker(-205,-150);
-				ShowLighthouseMap();
+				ShowMapPieces();
 				break;
 				
 			case "TowerUpperLabour":
 				PlayerPrefs.SetInt("globalTowerUpperMap3",1);
 				ShowMarker(-205,-60);
-				ShowLighthouseMap();
+				ShowMapPieces();
 				break;
 				
 			case "TowerUpperMood1":
 				PlayerPrefs.SetInt("globalTowerUpperMap4",1);
 				ShowMarker(-300,-180);
-				ShowLighthouseMap();
+				ShowMapPieces();
 				break;
 				
 			case "TowerUpperSkill":
 				PlayerPrefs.SetInt("globalTowerUpperMap5",1);
 				ShowMarker(-300,-140);
-				ShowLighthouseMap();
+				ShowMapPieces();
 				break;
 				
 			case "TowerUpperMood2":
 				PlayerPrefs.SetInt("globalTowerUpperMap6",1);
 				ShowMarker(-110,-180);
-				ShowLighthouseMap();
+				ShowMapPieces();
 				break;
 				
 			case "TowerUpperLogic":
 				PlayerPrefs.SetInt("globalTowerUpperMap7",1);
 				ShowMarker(-110,-140);
-				ShowLighthouseMap();
+				ShowMapPieces();
 				break;
 				
 			case "TowerUpperLuck":
 				PlayerPrefs.SetInt("globalTowerUpperMap8",1);
 				ShowMarker(-110,-100);
-				ShowLighthouseMap();
+				ShowMapPieces();
 				break;
 		
 		}
@@ -82,7 +82,7 @@ public class towerUpperMaps : MonoBehaviour {
 		
 	}
 	
-	public virtual void ShowLighthouseMap()	{
+	public virtual void ShowMapPieces()	{
 		if(PlayerPrefs.GetInt("globalTowerUpperMap1") == 1)	{
 			towerMapPieces[0].guiTexture.enabled = true;
 		}

@@ -20,52 +20,52 @@ public class towerMaps : UnityEngine.MonoBehaviour
             case "TowerEntranceV4":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap1", 1);
                 ShowMarker(-375, -123);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
             case "TowerThrone":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap2", 1);
                 ShowMarker(-325, -123);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
             case "TowerSkyLab":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap3", 1);
                 ShowMarker(-275, -123);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
             case "TowerLowerHub":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap4", 1);
                 ShowMarker(-195, -123);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
             case "TowerWall":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap5", 1);
                 ShowMarker(-115, -123);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
             case "TowerPowerBall":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap6", 1);
                 ShowMarker(-55, -123);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
             case "TowerFactory":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap7", 1);
                 ShowMarker(-55, -168);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
             case "TowerPassageWay":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap8", 1);
                 ShowMarker(-115, -168);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
             case "TowerMineLift":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap9", 1);
                 ShowMarker(-275, -165);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
             case "TowerMine":
                 UnityEngine.PlayerPrefs.SetInt("globalTowerMap10", 1);
                 ShowMarker(-230, -225);
-                this.ShowLighthouseMap();
+                this.ShowMapPieces();
                 break;
         }
     }
@@ -82,7 +82,7 @@ public class towerMaps : UnityEngine.MonoBehaviour
         mapMarker.guiTexture.enabled = true;
         mapMarker.guiTexture.pixelInset = new UnityEngine.Rect(xVal, yVal, 18, 16);
     }
-    public virtual void ShowLighthouseMap()
+    public virtual void ShowMapPieces()
     {
         if (UnityEngine.PlayerPrefs.GetInt("globalTowerMap1") == 1)
         {

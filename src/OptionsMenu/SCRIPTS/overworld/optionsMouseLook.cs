@@ -17,7 +17,7 @@ public class optionsMouseLook : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("optionsMouseLook", 6);
 		}
-		UpdateStuff();
+		UpdateSensitivity();
 	}
 
 	public virtual void Update()
@@ -58,10 +58,10 @@ public class optionsMouseLook : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("optionsMouseLook", 4);
 		}
-		UpdateStuff();
+		UpdateSensitivity();
 	}
 
-	public virtual void UpdateStuff()
+	public virtual void UpdateSensitivity()
 	{
 		int sensitivity = PlayerPrefs.GetInt("optionsMouseLook");
 		if (sensitivity == 4)
