@@ -117,7 +117,7 @@ public class hubroomLogic : MonoBehaviour {
 		}
 		else if(colliderName == "triggerSymbol") {
 			
-			if(PlayerPrefs.GetInt("globalWaterPuzzle",0) == 1 && PlayerPrefs.GetInt("globalDiamondState",0) == 1 && PlayerPrefs.GetInt("globalMazeKeyState",0) == 1 && PlayerPrefs.GetInt("globalRingActive",0) == 1)
+			if(PlayerPrefs.GetInt("globalWaterPuzzle",0) == 1 && PlayerPrefs.GetInt("globalDiamondState",0) == 1 && PlayerPrefs.GetInt("globalMazeKeyState",0) == 1 && PlayerPrefs.GetInt("globalRingActive",0) == 1 && GameObject.Find("Ring") != null)
 			{
 				GameObject.Find("soundWhiteFlash").audio.Play();
 				

@@ -108,6 +108,7 @@ public class platformStairsLogic : MonoBehaviour
         if (objectName == "triggerRoom")
         {
             GameObject.Find("soundStatic").audio.Stop();
+            StopAllCoroutines();
 
             foreach (var s in staticScreens)
                 s.renderer.enabled = false;

@@ -10,6 +10,7 @@ public class towerPowerLogic : MonoBehaviour
 	bool[] padsEnabled;
 	bool powerComplete;
 	bool powerOn;
+	bool sequenceFiring;
 	public GameObject ballLight;
 	public GameObject ballObject;
 	Vector3 ballOriginalPosition;
@@ -71,11 +72,12 @@ public class towerPowerLogic : MonoBehaviour
 	    else if(name == ("triggerPad2")){ if(padsEnabled[1] == true && powerOn == true && powerComplete == false){ padParticles[1].particleEmitter.Emit() ; AddSeq(2) ; padsEnabled[1] = false; } }
 	    else if(name == ("triggerPad3")){ if(padsEnabled[2] == true && powerOn == true && powerComplete == false){ padParticles[2].particleEmitter.Emit() ; AddSeq(1) ; padsEnabled[2] = false; } }
 	    else if(name == ("triggerPad4")){ if(padsEnabled[3] == true && powerOn == true && powerComplete == false){ padParticles[3].particleEmitter.Emit() ; AddSeq(4) ; padsEnabled[3] = false; } }
-	    else if(name == ("triggerPadFire")){ if(sequence[3] > 0 && powerOn == true && powerComplete == false) { StartCoroutine (FireSeq()); } }
+	    else if(name == ("triggerPadFire")){ if(sequence[3] > 0 && powerOn == true && powerComplete == false && sequenceFiring == false) { StartCoroutine (FireSeq()); } }
 	}
 	
 	public IEnumerator FireSeq()
 	{
+		sequenceFiring = true;
 		pedestalPieces[0].renderer.material.color = new Color(.5f, .5f, .5f, 1);
 		pedestalPieces[1].renderer.material.color = new Color(.5f, .5f, .5f, 1);
 		pedestalPieces[2].renderer.material.color = new Color(.5f, .5f, .5f, 1);
@@ -133,6 +135,7 @@ public class towerPowerLogic : MonoBehaviour
 		}
 		ballMaterials[sequence[0] - 1].color = new Color(0, 0, 0);
 		yield return new WaitForSeconds(2);
+		sequenceFiring = false;
 		if(sequenceFail == true)
 		{
 			for (int i = 0; i < ballMaterials.Length; i = i + 1) ballMaterials[i].color = new Color(1, 1, 1);

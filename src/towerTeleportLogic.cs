@@ -39,10 +39,10 @@ public class towerTeleportLogic : MonoBehaviour
 	{
 		string deviceName = SystemInfo.deviceName;
 		deviceName = deviceName.ToUpper();
-		int firstLetter = deviceName[0];
+		int firstLetter = deviceName.Length > 0 ? deviceName[0] : 0;
 		float mapLetter = Mathf.InverseLerp(65f, 90f, firstLetter);
 		mapLetter = (mapLetter * 4);
-		int hiddenPart = Mathf.FloorToInt(mapLetter);
+		int hiddenPart = Mathf.Clamp(Mathf.FloorToInt(mapLetter), 0, cluePieces.Length - 1);
 		for (int i = 0; i < cluePieces.Length; i = i + 1) cluePieces[i].renderer.enabled = false;
 		cluePieces[hiddenPart].renderer.enabled = true;
 	}

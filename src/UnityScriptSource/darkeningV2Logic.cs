@@ -94,7 +94,7 @@ public class darkeningV2Logic : MonoBehaviour
 			{
 				return;
 			}
-			if (!growActive)
+			if (!growActive && !ringSpinning)
 			{
 				growActive = true;
 				GameObject.Find("shadow3").animation.Play("NewShadow1");

@@ -44,6 +44,8 @@ namespace UnityEngine
 		/// <summary>What OnGUI drew in the last frame.</summary>
 		public static List<string> gui = new List<string>();
 		public static bool quit;
+		/// <summary>The name SystemInfo.deviceName gives: this machine's, unless set.</summary>
+		public static string deviceName;
 
 		static Host() { Clear(); }
 
@@ -63,6 +65,7 @@ namespace UnityEngine
 			levels.Clear(); loaded.Clear(); log.Clear(); gui.Clear();
 			hovered = lastHovered = null;
 			clicked = quit = false;
+			deviceName = Environment.MachineName;
 			clock = 0;
 			pendingLevel = null;
 			pendingLoad = null;
@@ -347,6 +350,8 @@ namespace UnityEngine
 			Step(r);
 			return r.handle;
 		}
+
+		internal static void StopCoroutines(MonoBehaviour owner) { routines.RemoveAll(r => r.owner == owner); }
 
 		static void Step(Routine r)
 		{

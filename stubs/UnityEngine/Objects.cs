@@ -208,6 +208,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return Host.StartCoroutine(this, (IEnumerator)Host.FindMethod(GetType(), methodName).Invoke(this, null)); }
+		public void StopAllCoroutines() { Host.StopCoroutines(this); }
 	}
 
 	public class Transform : Component, IEnumerable

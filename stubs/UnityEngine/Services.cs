@@ -241,7 +241,7 @@ namespace UnityEngine
 
 	public static class RenderSettings { public static float fogDensity = 0.01f; }
 
-	public static class SystemInfo { public static string deviceName { get { return Environment.MachineName; } } }
+	public static class SystemInfo { public static string deviceName { get { return Host.deviceName; } } }
 
 	public static class Debug
 	{

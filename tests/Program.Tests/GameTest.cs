@@ -136,4 +136,6 @@ public abstract class GameTest
 	protected static void Enter(GameObject other, string trigger) { Host.Enter(other, GameObject.Find(trigger) ?? Prop(trigger)); Host.Frame(); }
 
 	protected static string Level { get { return Application.loadedLevelName; } }
+
+	protected static void AssertNoExceptions() { Assert.DoesNotContain(Host.log, line => line.StartsWith("Exception")); }
 }

@@ -128,11 +128,13 @@ public class GardenTests : GameTest
 		}, props);
 		GardenSymbol symbol = Add<GardenSymbol>("GardenSymbol");
 		Enter(Me, "triggerStartup");
+		Enter(Me, "triggerPedestal2");
+		Host.Exit(Me, GameObject.Find("triggerPedestal2"));
 		Host.Run(11);
 		Assert.True(temple.flames[5].particleEmitter.emit);
 		foreach (int pedestal in new[] { 2, 3, 5 }) Enter(Me, "triggerPedestal" + pedestal);
 		Assert.Equal(0, PlayerPrefs.GetInt("globalGardenTempleEarth"));
-		Assert.True(temple.flames[1].particleEmitter.emit);
+		Assert.True(temple.flames[1].particleEmitter.emit && temple.flames[2].particleEmitter.emit);
 
 		Enter(Me, "triggerMachineRing");
 		Host.Run(1.1f);

@@ -124,6 +124,9 @@ public class LighthouseTests : GameTest
 		Enter(Me, "triggerSymbol");
 		Assert.Null(GameObject.Find("Ring"));
 		Assert.Equal(7, GameObject.Find("RingBroken").transform.position.y);
+		Host.Exit(Me, GameObject.Find("triggerSymbol"));
+		Enter(Me, "triggerSymbol");
+		AssertNoExceptions();
 		Assert.Equal("BasementTowers", ExitTo(Me, "triggerEnterCore"));
 		Enter(Me, "triggerSecretGlyph");
 		Assert.Equal(1, PlayerPrefs.GetInt("globalLighthouseSecret2"));
@@ -195,6 +198,11 @@ public class LighthouseTests : GameTest
 		Assert.True(stairs.staticScreens[6].renderer.enabled);
 		Host.Exit(Me, GameObject.Find("triggerRoom"));
 		Host.Frame();
+		Assert.False(stairs.staticScreens[6].renderer.enabled);
+		Enter(Me, "triggerRoom");
+		Host.Run(0.6f);
+		Host.Exit(Me, GameObject.Find("triggerRoom"));
+		Host.Run(2);
 		Assert.False(stairs.staticScreens[6].renderer.enabled);
 		Assert.Equal("SidePath", ExitTo(Me, "triggerExitSidePath"));
 		Enter(Me, "triggerSpawnPlane");

@@ -63,7 +63,12 @@ public class TowerTests : GameTest
 		Host.Run(6.1f);
 		Assert.Equal(90, room.ballLight.light.spotAngle, 1);
 
-		PressPads(1, 2, 3, 4);
+		foreach (int pad in new[] { 1, 2, 3, 4 }) Enter(Me, "triggerPad" + pad);
+		Enter(Me, "triggerPadFire");
+		Host.Run(3);
+		Host.Exit(Me, GameObject.Find("triggerPadFire"));
+		PressPads();
+		AssertNoExceptions();
 		Assert.Equal(0, PlayerPrefs.GetInt("globalTowerPower"));
 		Assert.Equal(Color.white, room.ballMaterials[0].color);
 		Assert.Equal(new Color(0, 0, 0, 1), room.pedestalPieces[0].renderer.material.color);

@@ -22,6 +22,13 @@ public class TowerUpperTests : GameTest
 		room = Room<towerTeleportLogic>("TowerTeleport", r => r.secretTrigger.collider.enabled = false);
 		Assert.True(room.sealImages[2].renderer.enabled && room.secretDoor.renderer.enabled && room.secretTrigger.collider.enabled);
 		Assert.Equal(-30, room.monolith.transform.position.y);
+
+		foreach (string name in new[] { "Zed", "" })
+		{
+			Host.deviceName = name;
+			room = Room<towerTeleportLogic>("TowerTeleport", r => System.Array.Resize(ref r.cluePieces, 4));
+			Assert.True(room.cluePieces[name == "" ? 0 : 3].renderer.enabled && room.sealImages[2].renderer.enabled);
+		}
 	}
 
 	[Fact]
@@ -117,13 +124,21 @@ public class TowerUpperTests : GameTest
 		Assert.True(brain.pieces[3].enabled);
 	}
 
-	static void Pose(GameObject[] blocks, float vertical, float horizontal)
+	static void Pose(GameObject[] blocks, float vertical, float horizontal, float seconds = 1.1f)
 	{
 		blocks[0].transform.position = new Vector3(0, 0, 20 * vertical);
 		blocks[1].transform.position = new Vector3(0, 0, 10);
 		blocks[2].transform.position = new Vector3(20 * horizontal, 0, 0);
 		blocks[3].transform.position = new Vector3(10, 0, 0);
-		Host.Run(1.1f);
+		Host.Run(seconds);
+	}
+
+	// Two brief passes through the first pose, then the other three: no steady hold, so no win.
+	static void PassBrieflyThenPoseTheRest(GameObject[] blocks)
+	{
+		for (int i = 0; i < 2; i++) { Pose(blocks, 0.5f, 0.5f, 0.6f); Pose(blocks, 0, 0, 0.1f); }
+		foreach (float[] pose in LogicPoses[1..]) Pose(blocks, pose[0], pose[1]);
+		Assert.Equal(0, PlayerPrefs.GetInt("globalTowerLogic"));
 	}
 
 	static readonly float[][] LogicPoses = { new[] { 0.5f, 0.5f }, new[] { 0f, 0.5f }, new[] { 2 / 3f, 1 / 6f }, new[] { 2 / 3f, 5 / 6f } };
@@ -135,6 +150,7 @@ public class TowerUpperTests : GameTest
 		towerUpperLogicLogic room = Room<towerUpperLogicLogic>(null, r => r.world.AddComponent<AnimatedUVs>(), "sndYes", "sndWin");
 		Pose(room.logicBlocks, 2 / 3f, 5 / 6f);
 		Assert.Equal(0, PlayerPrefs.GetInt("globalTowerLogic"));
+		PassBrieflyThenPoseTheRest(room.logicBlocks);
 		foreach (float[] pose in LogicPoses) Pose(room.logicBlocks, pose[0], pose[1]);
 		Assert.Equal(1, PlayerPrefs.GetInt("globalTowerLogic"));
 		Assert.True(room.spellBall[0].particleEmitter.emit);
@@ -182,6 +198,7 @@ public class TowerUpperTests : GameTest
 		Treadmills();
 		TowerBrainSymbol brain = Add<TowerBrainSymbol>("TowerBrain");
 		towerUpperLogic room = Room<towerUpperLogic>(null, null);
+		Pose(room.logicBlocks, 2 / 3f, 5 / 6f);
 		foreach (int panel in new[] { 10, 18, 6, 17, 2, 10, 18 }) Enter(Me, "triggerSkill" + panel.ToString("00"));
 		Assert.Equal(1, PlayerPrefs.GetInt("globalTowerSkill"));
 		Assert.True(room.brainPieces[2].renderer.enabled);
@@ -192,6 +209,7 @@ public class TowerUpperTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("globalTowerLabour"));
 
 		Me.transform.position = Vector3.zero;
+		PassBrieflyThenPoseTheRest(room.logicBlocks);
 		foreach (float[] pose in LogicPoses) Pose(room.logicBlocks, pose[0], pose[1]);
 		Assert.Equal(1, PlayerPrefs.GetInt("globalTowerLogic"));
 

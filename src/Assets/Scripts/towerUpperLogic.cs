@@ -196,6 +196,14 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 								iTween.RotateTo(this.logicSpinner, rotateArgs);
 							}
 						}
+						else
+						{
+							this.logicTimer = 0 ;
+						}
+					}
+					else
+					{
+						this.logicTimer = 0 ;
 					}
 					break;
 				}
@@ -217,6 +225,14 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 								iTween.RotateTo(this.logicSpinner, rotateArgs);
 							}
 						}
+						else
+						{
+							this.logicTimer = 0 ;
+						}
+					}
+					else
+					{
+						this.logicTimer = 0 ;
 					}
 					break;
 				}
@@ -238,6 +254,14 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 								iTween.RotateTo(this.logicSpinner, rotateArgs);
 							}
 						}
+						else
+						{
+							this.logicTimer = 0 ;
+						}
+					}
+					else
+					{
+						this.logicTimer = 0 ;
 					}
 					break;
 				}
@@ -263,6 +287,14 @@ public class towerUpperLogic : UnityEngine.MonoBehaviour
 								this.UpdateEscapePath();
 							}
 						}
+						else
+						{
+							this.logicTimer = 0 ;
+						}
+					}
+					else
+					{
+						this.logicTimer = 0 ;
 					}
 					break;
 				}

@@ -73,7 +73,11 @@ public Texture waterTexture;
 								logicTimer = 0.0f;
 								iTween.RotateTo(logicSpinner,iTween.Hash("z",-90,"time",2,"easetype",iTween.EaseType.linear));
 							}
+						}	else	{
+							logicTimer = 0.0f;
 						}
+					}	else	{
+						logicTimer = 0.0f;
 					}
 					break;
 							
@@ -87,7 +91,11 @@ public Texture waterTexture;
 								logicTimer = 0.0f;
 								iTween.RotateTo(logicSpinner,iTween.Hash("z",0,"time",2,"easetype",iTween.EaseType.linear));
 							}
+						}	else	{
+							logicTimer = 0.0f;
 						}
+					}	else	{
+						logicTimer = 0.0f;
 					}
 					break;
 				
@@ -101,7 +109,11 @@ public Texture waterTexture;
 								logicTimer = 0.0f;
 								iTween.RotateTo(logicSpinner,iTween.Hash("z",90,"time",2,"easetype",iTween.EaseType.linear));
 							}
+						}	else	{
+							logicTimer = 0.0f;
 						}
+					}	else	{
+						logicTimer = 0.0f;
 					}
 					break;
 					
@@ -121,7 +133,11 @@ public Texture waterTexture;
 								world.renderer.materials[0].mainTexture = waterTexture;
 								((Behaviour)world.GetComponent("AnimatedUVs")).enabled = true;
 							}
+						}	else	{
+							logicTimer = 0.0f;
 						}
+					}	else	{
+						logicTimer = 0.0f;
 					}
 					break;
 			}
